@@ -217,7 +217,7 @@ namespace UnityEngine
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     bool script = t.Assembly != typeof(Engine).Assembly;
-                    if (f.IsNotSerialized || script && !f.IsPublic) continue;
+                    if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || script && !f.IsPublic) continue;
                     f.SetValue(to, MapValue(f.GetValue(from), map));
                 }
         }

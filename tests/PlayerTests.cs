@@ -1,0 +1,79 @@
+using UnityEngine;
+using Xunit;
+
+public class PlayerTests : GameTest
+{
+    [Fact]
+    public void HitsTakeHpAndAHitAtZeroKills()
+    {
+        var player = World.Player(0, 0);
+        var hp = player.GetComponent<HpPlayer>();
+        var animator = player.GetComponent<Animator>();
+        Engine.Step();
+
+        hp.reciveDmg(9);
+        Assert.Equal(1, hp.Hp);
+        Assert.True(animator.GetBool("Hurts"));
+        Assert.Equal(16, player.layer);
+        Engine.Run(0.5f);
+        Assert.False(animator.GetBool("Hurts"));
+        Engine.Run(1.5f);
+        Assert.Equal(11, player.layer);
+
+        hp.reciveDmg(1);
+        Assert.False(animator.GetBool("Death"));
+        hp.reciveDmg(1);
+        Assert.True(animator.GetBool("Death"));
+        Assert.False(player.GetComponent<AnimationController>().enabled);
+        Assert.True(player.GetComponent<MovmentPlayer>().enabled);
+        Engine.Run(0.7f);
+        Assert.False(player.GetComponent<MovmentPlayer>().enabled);
+    }
+
+    [Fact]
+    public void ExperienceLevelsUpAndStatsFollowTheTexts()
+    {
+        var player = World.Player(0, 0);
+        var level = player.GetComponent<LevelPlayer>();
+        Engine.Step();
+        Assert.Equal(("1", "5", "2"), (level.atk.text, level.spd.text, level.mag.text));
+
+        level.AddExp(15);
+        Assert.Equal(("2", "6", "3"), (level.atk.text, level.spd.text, level.mag.text));
+        level.IncreaseStats(1);
+        Assert.Equal(("3", "7", "4"), (level.atk.text, level.spd.text, level.mag.text));
+        Assert.Equal(7, player.GetComponent<MovmentPlayer>().speed);
+
+        level.hp.Hp = 4;
+        level.Heal(3);
+        Assert.Equal(7, level.hp.Hp);
+    }
+
+    [Fact]
+    public void VillagersAreSpentOnlyWhenMoreRemainThanThePrice()
+    {
+        var player = World.Player(0, 0);
+        var village = World.Make("Village");
+        for (int i = 0; i < 30; i++) World.Make("Villager" + i, parent: village.transform);
+        var people = village.Add<GamePeople>(g => { g.level = player.GetComponent<LevelPlayer>(); g.parent_people = village.transform; });
+        Engine.Step();
+
+        people.AddExp(5);
+        Assert.Equal("2", people.level.atk.text);
+        Assert.False(village.transform.GetChild(4).gameObject.activeSelf);
+        Assert.True(village.transform.GetChild(5).gameObject.activeSelf);
+        people.IncreaseStats(5);
+        Assert.Equal("3", people.level.atk.text);
+        people.level.hp.Hp = 5;
+        people.Heal(5);
+        Assert.Equal(6, people.level.hp.Hp);
+
+        people.AddExp(15);
+        Assert.Equal("3", people.level.atk.text);
+        Assert.True(village.transform.GetChild(15).gameObject.activeSelf);
+
+        people.IncreasePeople(100);
+        Assert.True(village.transform.GetChild(0).gameObject.activeSelf);
+        Assert.True(people.ConsumePeople(29));
+    }
+}
