@@ -1,6 +1,7 @@
 // The host's part, as the Unity editor and the Animator would do it: builds objects in code with
 // their components and Inspector fields, and sends the player's animation events. No game logic.
 using System;
+using Cinemachine;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -94,5 +95,39 @@ public static class World
         if (animator.GetBool("Shot") && !shotPlaying) player.SendMessage("CreateBullet");
         shotPlaying = animator.GetBool("Shot");
         hitbox.enabled = animator.GetBool("Atk");
+    }
+
+    /// <summary>The menu canvas and GameStart with two levels side by side, each with its ground, its
+    /// spawn and its camera bound; level 1 ends in an EndOfLevel at x 20.</summary>
+    public static GameStart Levels(GameObject player)
+    {
+        var game = Make("GameStart").Add<GameStart>(g =>
+        {
+            g.canvas = Make("Canvas");
+            g.player = player;
+            g.Confiner = Make("CM vcam").Add<CinemachineConfiner>();
+            g.lvls = new GameObject[2];
+            g.spawn = new Transform[2];
+            g.coffins = new Collider2D[2];
+        });
+        for (int i = 0; i < 2; i++)
+        {
+            var level = game.lvls[i] = Make("Level" + (i + 1), 100 * i);
+            Ground(-10, 30, 0).transform.SetParent(level.transform);
+            game.spawn[i] = Make("Spawn" + (i + 1), 0, 0.5f, level.transform).transform;
+            game.coffins[i] = Make("Bound" + (i + 1), 100 * i + 10, 5).Box(40, 20, true);
+        }
+        var end = Make("EndOfLevel", 20, 1, game.lvls[0].transform);
+        end.Box(1, 2, true);
+        end.Add<EndOfLevel>(e => e.game = game);
+        return game;
+    }
+
+    public static GameObject Coin(float x, float y, int value, Transform parent = null)
+    {
+        var coin = Make("Coin", x, y, parent, tag: "coin");
+        coin.Box(0.5f, 0.5f, true);
+        coin.Add<ValueCoin>(c => c.Valor = value);
+        return coin;
     }
 }
