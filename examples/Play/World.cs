@@ -130,4 +130,27 @@ public static class World
         coin.Add<ValueCoin>(c => c.Valor = value);
         return coin;
     }
+
+    /// <summary>A patrolling enemy between two points 4 units to each side; it drops a coin.</summary>
+    public static GameObject Enemy(float x, float y, Transform parent = null)
+    {
+        var enemy = Make("Skeleton", x, y, parent, 12, "Enemy");
+        enemy.Add<Rigidbody2D>(r => r.isKinematic = true);
+        var box = enemy.Box(1, 1, true);
+        var sprite = enemy.Add<SpriteRenderer>();
+        enemy.Add<Animator>();
+        enemy.Add<HpEnemy>(h => { h.hp = 3; h.exp = 15; h.animation = enemy.GetComponent<Animator>(); h.objectDestroyInDeath = enemy; });
+        enemy.Add<Patrol>(p =>
+        {
+            p.col = box; p.speed = 0.01f; p.sprite = sprite;
+            p.point1 = Make("PointLeft", x - 4, y, parent).transform;
+            p.point2 = Make("PointRight", x + 4, y, parent).transform;
+            p.point1.gameObject.Box(0.2f, 1, true);
+            p.point2.gameObject.Box(0.2f, 1, true);
+        });
+        enemy.Add<EnemieNormalAtk>(a => { a.dist = 1.5f; a.flip = sprite; });
+        enemy.Add<DmgToPlayer>(d => { d.dmg = 1; d.flip = sprite; });
+        enemy.Add<DropEnemy>(d => { d.drop = Engine.Prefab(Coin(0, 0, 10)); d.offsetPosition = new Vector2(0, 0.5f); });
+        return enemy;
+    }
 }
