@@ -23,7 +23,7 @@ public class ArrowAtk : MonoBehaviour
         // Angle in degrees from the target point to the arrow, applied as the z rotation.
         angle = Mathf.Rad2Deg * Mathf.Atan2(transform.position.y - targetPosition.y, transform.position.x - targetPosition.x);
         transform.eulerAngles = new Vector3(0, 0, angle);
-        transform.position += new Vector3(Mathf.Cos(angle) * speedMov * Time.deltaTime, Mathf.Sin(angle) * speedMov * Time.deltaTime);
+        transform.position -= new Vector3(Mathf.Cos(angle * Mathf.Deg2Rad) * speedMov * Time.deltaTime, Mathf.Sin(angle * Mathf.Deg2Rad) * speedMov * Time.deltaTime);
         // Removed within 0.5 units of the stored point even if the player has moved away.
         if (Vector2.Distance(transform.position, targetPosition) < 0.5)
             Destroy(gameObject);

@@ -22,7 +22,7 @@ public class AttackBoss : MonoBehaviour
     /// </summary>
     public void Thunder()
     {
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < thunderAttack.Length; i++)
         {
             thunderAttack[i].SetBool("Attack", true);
         }
@@ -33,7 +33,7 @@ public class AttackBoss : MonoBehaviour
     IEnumerator StopThunder()
     {
         yield return new WaitForSeconds(0.1f);
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < thunderAttack.Length; i++)
         {
             thunderAttack[i].SetBool("Attack", false);
         }

@@ -115,6 +115,7 @@ namespace UnityEngine
         {
             foreach (var s in Tree(root).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList()) Sync(s);
             routines.RemoveAll(c => !c.owner.gameObject.activeInHierarchy);
+            Physics2D.Forget();
         }
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
@@ -159,15 +160,16 @@ namespace UnityEngine
                 root.transform.parent?.children.Remove(root.transform);
                 foreach (var o in Tree(root).ToList())
                 {
-                    foreach (var c in o.components.ToList()) Kill(c);
                     o.destroyed = true;
                     objects.Remove(o);
+                    foreach (var c in o.components.ToList()) Kill(c);
                 }
             }
             else if (target is Component c)
             {
                 c.destroyed = true;
                 c.gameObject.components.Remove(c);
+                if (c is Collider2D) Physics2D.Forget();
                 if (c is MonoBehaviour s)
                 {
                     Sync(s);

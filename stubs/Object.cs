@@ -45,7 +45,13 @@ namespace UnityEngine
         public bool enabled
         {
             get => on;
-            set { if (on != value) { on = value; if (this is MonoBehaviour m) Engine.Sync(m); } }
+            set
+            {
+                if (on == value) return;
+                on = value;
+                if (this is MonoBehaviour m) Engine.Sync(m);
+                if (this is Collider2D) Physics2D.Forget();
+            }
         }
     }
 

@@ -65,12 +65,24 @@ namespace UnityEngine
 
             var before = contacts;
             contacts = now;
-            foreach (var pair in now)
-                Tell(pair.Key, pair.Value, pair.Value ? before.ContainsKey(pair.Key) ? "OnTriggerStay2D" : "OnTriggerEnter2D"
-                    : before.ContainsKey(pair.Key) ? null : "OnCollisionEnter2D");
-            foreach (var pair in before.Where(p => !now.ContainsKey(p.Key)))
-                Tell(pair.Key, pair.Value, pair.Value ? "OnTriggerExit2D" : "OnCollisionExit2D");
+            foreach (var pair in now.ToList())
+                if (contacts.ContainsKey(pair.Key))
+                    Tell(pair.Key, pair.Value, pair.Value ? before.ContainsKey(pair.Key) ? "OnTriggerStay2D" : "OnTriggerEnter2D"
+                        : before.ContainsKey(pair.Key) ? null : "OnCollisionEnter2D");
+            foreach (var pair in before.Where(p => !now.ContainsKey(p.Key)).ToList()) Exit(pair);
         }
+
+        /// <summary>Ends at once the contacts of colliders that were disabled, deactivated or destroyed.</summary>
+        internal static void Forget()
+        {
+            foreach (var pair in contacts.Where(p => !Live(p.Key.Item1) || !Live(p.Key.Item2)).ToList())
+                if (contacts.Remove(pair.Key)) Exit(pair);
+        }
+
+        static bool Live(Collider2D c) => c && c.enabled && c.gameObject.activeInHierarchy;
+
+        static void Exit(KeyValuePair<(Collider2D, Collider2D), bool> pair) =>
+            Tell(pair.Key, pair.Value, pair.Value ? "OnTriggerExit2D" : "OnCollisionExit2D");
 
         static void Tell((Collider2D a, Collider2D b) pair, bool trigger, string message)
         {
