@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityStandardAssets._2D;
 using Xunit;
 
 public class PlayerTests : GameTest
@@ -75,5 +76,41 @@ public class PlayerTests : GameTest
         people.IncreasePeople(100);
         Assert.True(village.transform.GetChild(0).gameObject.activeSelf);
         Assert.True(people.ConsumePeople(29));
+        Assert.False(people.ConsumePeople(1));
+    }
+
+    [Fact]
+    public void ExperienceLevelsUpAcrossLevelsAndStopsAtTheLastEntry()
+    {
+        var level = World.Player(0, 0).GetComponent<LevelPlayer>();
+        Engine.Step();
+        level.AddExp(100);
+        Assert.Equal(("4", "7", "5"), (level.atk.text, level.spd.text, level.mag.text));
+        level.AddExp(1000);
+        Assert.Equal(("4", "7", "5"), (level.atk.text, level.spd.text, level.mag.text));
+    }
+
+    [Fact]
+    public void LandingPlaysTheSoundAndLeavingTheAreaPlaysTheMusic()
+    {
+        var player = World.Player(0, 3);
+        World.Ground(-10, 10, 0);
+        player.Add<PlatformerCharacter2D>();
+        player.Add<SoundsPlayer>(s => s.clip = new AudioClip("Land"));
+        var area = World.Make("Town", 0, 4);
+        area.Box(2, 2, true);
+        area.Add<NormalMusic>(m => { m.clip = new AudioClip("Theme"); m.source = area.Add<AudioSource>(); });
+        Engine.Run(1.5f);
+        Assert.Equal(1, Printed("[sound] Player: Land"));
+        Assert.Equal(1, Printed("[sound] Town: Theme"));
+        Assert.True(player.GetComponent<PlatformerCharacter2D>().m_Grounded);
+    }
+
+    [Fact]
+    public void WeaponPrintsItsLocalPositionOnStart()
+    {
+        World.Player(0, 0).transform.GetChild(0).gameObject.Add<PositionWeapon>();
+        Engine.Step();
+        Assert.Equal(1, Printed("(0.70, 0.00, 0.00)"));
     }
 }

@@ -93,8 +93,8 @@ public class WorldTests : GameTest
     [Fact]
     public void HouseIsEnabledWithEAndBoughtWithCOnlyWhenCoinsCoverIt()
     {
-        var player = World.Player(0, 0);
-        var coins = player.GetComponent<Resource>();
+        var coins = World.Player(0, 0).GetComponent<Resource>();
+        World.Ground(-10, 10, 0);
         var house = World.Make("House", 3, 1);
         house.Box(2, 2, true).enabled = false;
         var gone = World.Make("ForSale");
@@ -127,5 +127,62 @@ public class WorldTests : GameTest
         Assert.False(gone.activeSelf || buy.interact.enabled);
         Tap(KeyCode.C);
         Assert.Equal(10, coins.plata);
+    }
+
+    [Fact]
+    public void ShopSellsCapacityWithQAndEAtRisingPricesWhileOpen()
+    {
+        var wallet = World.Player(0, 0).GetComponent<Resource>();
+        World.Ground(-10, 10, 0);
+        var panel = World.Make("ShopPanel");
+        panel.SetActive(false);
+        panel.Add<OpenShop>(o => o.playerResc = wallet);
+        Area("Shop", 0, 2).Add<Interactuar>(i => { i.cartel_a_mostrar = panel; i.Señal_a_ocultar = World.Make("ShopPrompt"); i.cancelWithE = false; });
+        wallet.plata = 30;
+        Engine.Step();
+
+        Tap(KeyCode.E);
+        Tap(KeyCode.Q);
+        Assert.Equal(30, wallet.plata);
+        Engine.Run(0.3f);
+        Tap(KeyCode.Q);
+        Tap(KeyCode.Q);
+        Assert.Equal((16f, 140, 90, 11f), (wallet.plata, wallet.maxAgua, wallet.agua, wallet.precio_agua));
+        Tap(KeyCode.E);
+        Tap(KeyCode.E);
+        Assert.Equal((6f, 120, 70, 14f), (wallet.plata, wallet.maxAlimento, wallet.alimento, wallet.precio_comida));
+        Tap(KeyCode.Escape);
+        Assert.False(wallet.shoping);
+    }
+
+    [Fact]
+    public void ArcherAndChildQuestsShowTheirRewardsWhenDone()
+    {
+        World.Player(0, 0);
+        World.Ground(-10, 10, 0);
+        var house = World.Make("CasaArcher").Add<SpriteRenderer>(s => s.color = new Color(0.5f, 0.5f, 0.5f));
+        var atHome = World.Make("ArcherAtHome");
+        atHome.SetActive(false);
+        var archer = World.Make("Arquero").Add<HpEnemy>(h => { h.hp = 2; h.animation = h.gameObject.Add<Animator>(); });
+        World.Make("Quests").Add<QuestArcher>(q => { q.arqueroEnCasa = atHome; q.hp = archer; });
+        var family = World.Make("Family");
+        family.SetActive(false);
+        var childHouse = World.Make("ChildHouse");
+        var child = Area("Child", 3, 1);
+        child.Add<DestroyInTriggerPlayer>();
+        World.Make("ChildQuest").Add<QuestChild>(q => { q.child = child; q.family = family; q.House = childHouse; });
+        Engine.Run(0.2f);
+        Assert.True(archer.gameObject.activeSelf && !atHome.activeSelf);
+
+        archer.reciveDmg(2);
+        Engine.Run(0.1f);
+        Assert.True(archer.gameObject == null && atHome.activeSelf);
+        Assert.Equal(new Color(1, 1, 1), house.color);
+
+        Engine.Hold(KeyCode.D);
+        Engine.Run(0.6f);
+        Assert.True(child == null && childHouse == null);
+        Assert.True(family.activeSelf);
+        Assert.Null(GameObject.Find("ChildQuest"));
     }
 }
