@@ -70,4 +70,58 @@ public class BossTests : GameTest
         Assert.True(spawned == null);
         Assert.True(arena.GetComponent<SpawningBoss>().col1.enabled);
     }
+
+    [Fact]
+    public void SecondBossLoopsThroughItsFourAttacksAndIsRemoved()
+    {
+        Random.InitState(5);
+        var player = World.Player(0, 0);
+        World.Ground(-20, 20, 0);
+        var hp = player.GetComponent<HpPlayer>();
+        hp.Hp = 1000;
+        var root = World.Make("BossRoot");
+        var boss = World.Make("Demon", 0, 4, root.transform);
+        var anim = boss.Add<Animator>();
+        Transform Points(string name, params float[] xy)
+        {
+            var parent = World.Make(name).transform;
+            for (int i = 0; i < xy.Length; i += 2) World.Make(name + i, xy[i], xy[i + 1], parent);
+            return parent;
+        }
+        var claws = boss.Add<ClawsMele>(c => { c.col = boss.Box(3, 1, true); c.speed = 10; c.offset = new Vector2(1, 0); });
+        claws.col.enabled = false;
+        var range = boss.Add<Range>(r => { r.parent_spawns = Points("Spawns", -4, 8, 4, 8); r.rock = Engine.Prefab(World.Make("Rock")); r.rock.Add<Rigidbody2D>(); r.time_atking = 1; });
+        var rise = boss.Add<RiseUndead>(r => { r.duration = 3.5f; r.Mobs = new[] { Engine.Prefab(World.Make("Mob")) }; r.left_spawner = r.right_spawner = Points("Spawner", 0, 0); });
+        var takle = boss.Add<Takle>(t => { t.speed_atk = 5; t.col = boss.Box(2, 2, true); t.left_parent = Points("Left", -8, 2, -8, 5); t.right_parent = Points("Right", 8, 2, 8, 5); });
+        takle.col.enabled = false;
+        var control = boss.Add<BaseController>(b =>
+        {
+            b.boss_parent = root; b.player = player.transform; b.anim = anim; b.attack = new BaseAttack[] { claws, range, rise, takle };
+            b.idle_points = new[] { Points("Idle", -3, 4).GetChild(0), Points("Idle", 3, 4).GetChild(0) };
+        });
+
+        var seen = new bool[4];
+        float left = 0, right = 0, hurt = 0;
+        bool rocks = false, mobs = false;
+        for (int frame = 0, claw = 0; frame < 10000 && !(seen.All(s => s) && !claws.attacking && !range.attacking && !rise.attacking && !takle.attacking); frame++)
+        {
+            Engine.Step();
+            for (int i = 0; i < 4; i++) seen[i] |= control.attack[i].attacking;
+            claw = claws.attacking && anim.GetInteger("Action") == 0 ? claw + 1 : 0;
+            if (claw == 1) boss.SendMessage("ClawAtk");
+            if (claw == 15) { boss.SendMessage("StopAtk"); hurt = 1000 - hp.Hp; }
+            if (takle.attacking) (left, right) = (System.Math.Min(left, boss.transform.position.x), System.Math.Max(right, boss.transform.position.x));
+            rocks |= GameObject.Find("Rock(Clone)") != null;
+            mobs |= GameObject.Find("Mob(Clone)") != null;
+        }
+        Assert.True(seen.All(s => s));
+        Assert.True(hurt > 0 && rocks && mobs);
+        Assert.True(left < -7.8f && right > 7.8f);
+
+        Engine.Run(1);
+        Assert.Equal(3, Mathf.Abs(boss.transform.position.x), 1);
+        boss.SendMessage("DestroyBoss");
+        Engine.Step();
+        Assert.True(root == null && boss == null);
+    }
 }
