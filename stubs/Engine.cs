@@ -21,9 +21,6 @@ namespace UnityEngine
         static int frame;
         static double time;
 
-        /// <summary>Seconds played since the last Reset.</summary>
-        public static double Time => time;
-
         public static void Hold(params KeyCode[] keys) => Input.toHold.UnionWith(keys);
         public static void Release(params KeyCode[] keys) => Input.toRelease.UnionWith(keys);
 

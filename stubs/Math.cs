@@ -26,7 +26,6 @@ namespace UnityEngine
             currentVelocity = velocity;
             return result;
         }
-        public override string ToString() => $"({x:F2}, {y:F2})";
     }
 
     public struct Vector3

@@ -20,7 +20,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
         public override bool Equals(object other) => other is Object o ? this == o : other is null && !this;
         public override int GetHashCode() => id;
-        public override string ToString() => name;
 
         public static void Destroy(Object obj, float t = 0f) => Engine.Destroy(obj, t);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
