@@ -64,12 +64,13 @@ namespace UnityEngine
                 }
 
             var before = contacts;
+            var ended = before.Where(p => !now.ContainsKey(p.Key)).ToList();
             contacts = now;
             foreach (var pair in now.ToList())
                 if (contacts.ContainsKey(pair.Key))
                     Tell(pair.Key, pair.Value, pair.Value ? before.ContainsKey(pair.Key) ? "OnTriggerStay2D" : "OnTriggerEnter2D"
                         : before.ContainsKey(pair.Key) ? null : "OnCollisionEnter2D");
-            foreach (var pair in before.Where(p => !now.ContainsKey(p.Key)).ToList()) Exit(pair);
+            foreach (var pair in ended) Exit(pair);
         }
 
         /// <summary>Ends at once the contacts of colliders that were disabled, deactivated or destroyed.</summary>
