@@ -46,20 +46,21 @@ namespace UnityEngine
         internal static void Step()
         {
             var colliders = Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<Collider2D>()).Where(c => c.enabled).ToList();
-            var solids = colliders.Where(c => !c.isTrigger && Body(c) == null).ToList();
+            var bodies = colliders.Select(Body).ToList();
+            var solids = colliders.Where((c, i) => !c.isTrigger && bodies[i] == null).ToList();
             foreach (var body in Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<Rigidbody2D>()).Where(b => !b.isKinematic).ToList())
-                Move(body, colliders.Where(c => !c.isTrigger && Body(c) == body).ToList(), solids);
+                Move(body, colliders.Where((c, i) => !c.isTrigger && bodies[i] == body).ToList(), solids);
 
+            var boxes = colliders.Select(Box).ToList();
             var now = new Dictionary<(Collider2D, Collider2D), bool>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider2D a = colliders[i], b = colliders[j];
-                    Rigidbody2D ba = Body(a), bb = Body(b);
-                    if (ba == null && bb == null || ba == bb || Ignored(a, b)) continue;
-                    var (al, ab, ar, at) = Box(a);
-                    var (bl, bb2, br, bt) = Box(b);
-                    if (al > br || bl > ar || ab > bt || bb2 > at) continue;
+                    if (bodies[i] == null && bodies[j] == null || bodies[i] == bodies[j] || Ignored(a, b)) continue;
+                    var (al, ab, ar, at) = boxes[i];
+                    var (bl, bb, br, bt) = boxes[j];
+                    if (al > br || bl > ar || ab > bt || bb > at) continue;
                     now[a.id < b.id ? (a, b) : (b, a)] = a.isTrigger || b.isTrigger;
                 }
 
