@@ -11,15 +11,6 @@ public class CombatTests : GameTest
         return holder.Add<HpEnemy>(h => { h.hp = 5; h.animation = holder.Add<Animator>(); });
     }
 
-    static void Play(GameObject player, float seconds)
-    {
-        for (int i = 0; i < seconds / Engine.Frame; i++)
-        {
-            Engine.Step();
-            World.Animate(player);
-        }
-    }
-
     [Fact]
     public void KSwingsTheWeaponAndHitsTheEnemyOnce()
     {
@@ -29,15 +20,13 @@ public class CombatTests : GameTest
         var animator = player.GetComponent<Animator>();
         Engine.Step();
 
-        Engine.Hold(KeyCode.K);
-        Play(player, 0.02f);
-        Engine.Release(KeyCode.K);
+        World.Play(player, 0.02f, KeyCode.K);
         Assert.True(animator.GetBool("Atk"));
-        Play(player, 0.04f);
+        World.Play(player, 0.04f);
         Assert.True(animator.GetBool("Atk"));
         Assert.Equal(4, enemy.actualHp);
         Assert.True(enemy.animation.GetBool("Dmg"));
-        Play(player, 0.02f);
+        World.Play(player, 0.02f);
         Assert.False(animator.GetBool("Atk"));
         Assert.Equal(1, Printed("[sound] Player: SwordSwing"));
     }
@@ -72,23 +61,19 @@ public class CombatTests : GameTest
         var enemy = Target(4);
         Engine.Step();
 
-        Engine.Hold(KeyCode.J);
-        Play(player, 0.02f);
-        Engine.Release(KeyCode.J);
+        World.Play(player, 0.02f, KeyCode.J);
         var bullet = GameObject.Find("Bullet(Clone)");
         Assert.Equal(1.2f, bullet.transform.position.x, 3);
-        Play(player, 0.3f);
+        World.Play(player, 0.3f);
         Assert.Equal(3, enemy.actualHp);
         Assert.True(bullet.GetComponent<Animator>().GetBool("dest"));
         float stopped = bullet.transform.position.x;
-        Play(player, 0.2f);
+        World.Play(player, 0.2f);
         Assert.Equal(stopped, bullet.transform.position.x);
-        Play(player, 0.3f);
+        World.Play(player, 0.3f);
         Assert.True(bullet == null);
 
-        Engine.Hold(KeyCode.A, KeyCode.J);
-        Play(player, 0.02f);
-        Engine.Release(KeyCode.A, KeyCode.J);
+        World.Play(player, 0.02f, KeyCode.A, KeyCode.J);
         Assert.Equal(-1, GameObject.Find("Bullet(Clone)").transform.right.x, 3);
     }
 }

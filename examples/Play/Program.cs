@@ -36,16 +36,7 @@ game.PlayGame();
 Play(0.1f);
 Report("Play clicked again");
 
-void Play(float seconds, params KeyCode[] keys)
-{
-    Engine.Hold(keys);
-    for (int i = 0; i < System.Math.Round(seconds / Engine.Frame); i++)
-    {
-        Engine.Step();
-        World.Animate(player);
-    }
-    Engine.Release(keys);
-}
+void Play(float seconds, params KeyCode[] keys) => World.Play(player, seconds, keys);
 
 void Report(string step)
 {

@@ -86,6 +86,19 @@ public static class World
         return player;
     }
 
+    /// <summary>Plays frames for the given seconds with the keys held, doing the Animator's part after
+    /// each frame.</summary>
+    public static void Play(GameObject player, float seconds, params KeyCode[] keys)
+    {
+        Engine.Hold(keys);
+        for (int i = 0; i < Math.Round(seconds / Engine.Frame); i++)
+        {
+            Engine.Step();
+            Animate(player);
+        }
+        Engine.Release(keys);
+    }
+
     /// <summary>The Animator's part for the player: the weapon's hitbox is on while "Atk" plays,
     /// and "Shot" fires its CreateBullet event once. Call it after each frame.</summary>
     public static void Animate(GameObject player)
