@@ -37,7 +37,7 @@ public class GamePeople : MonoBehaviour
 		} else {
 			actual_people= initial_people;
 		}
-		for(int i = 0 ; i < actual_people ; i++){
+		for(int i = initial_people - actual_people ; i < initial_people ; i++){
 			parent_people.GetChild(i).gameObject.SetActive(true);
 		}
 	}

@@ -15,14 +15,13 @@ public class SoundsPlayer : MonoBehaviour
 
    void Update()
 {
-    // Falling starts only when vertical speed exceeds 0.2 and the character is not grounded.
-    if(Mathf.Abs(r_body.velocity.y) > 0.2f && !GetComponent<PlatformerCharacter2D>().m_Grounded){
+    // Falling starts only when moving down faster than 0.2 and the character is not grounded.
+    if(r_body.velocity.y < -0.2f && !GetComponent<PlatformerCharacter2D>().m_Grounded){
         cayendo = true;
     }
 
     if(cayendo){
-        // Landing is detected as vertical speed dropping under 0.2, so the sound also plays at the
-        // apex of a jump.
+        // Landing is detected as vertical speed dropping under 0.2 after falling.
         if(Mathf.Abs(r_body.velocity.y) < 0.2f){
             audio.PlayOneShot(clip);
             cayendo = false;

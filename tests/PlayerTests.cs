@@ -73,6 +73,11 @@ public class PlayerTests : GameTest
         Assert.Equal("3", people.level.atk.text);
         Assert.True(village.transform.GetChild(15).gameObject.activeSelf);
 
+        people.IncreasePeople(3);
+        Assert.False(village.transform.GetChild(11).gameObject.activeSelf);
+        int shown = 0;
+        for (int i = 0; i < 30; i++) if (village.transform.GetChild(i).gameObject.activeSelf) shown++;
+        Assert.Equal(18, shown);
         people.IncreasePeople(100);
         Assert.True(village.transform.GetChild(0).gameObject.activeSelf);
         Assert.True(people.ConsumePeople(29));
@@ -104,6 +109,12 @@ public class PlayerTests : GameTest
         Assert.Equal(1, Printed("[sound] Player: Land"));
         Assert.Equal(1, Printed("[sound] Town: Theme"));
         Assert.True(player.GetComponent<PlatformerCharacter2D>().m_Grounded);
+
+        Tap(KeyCode.W);
+        Engine.Run(1.2f);
+        Assert.Equal(1, Printed("[sound] Player: Land"));
+        Engine.Run(1);
+        Assert.Equal(2, Printed("[sound] Player: Land"));
     }
 
     [Fact]
