@@ -17,6 +17,7 @@ public class CombatTests : GameTest
         var player = World.Player(0, 0);
         World.Ground(-10, 10, 0);
         var enemy = Target(1.2f);
+        var left = Target(-1.2f);
         var animator = player.GetComponent<Animator>();
         Engine.Step();
 
@@ -29,6 +30,11 @@ public class CombatTests : GameTest
         World.Play(player, 0.02f);
         Assert.False(animator.GetBool("Atk"));
         Assert.Equal(1, Printed("[sound] Player: SwordSwing"));
+
+        World.Play(player, 0.06f, KeyCode.A);
+        World.Play(player, 0.02f, KeyCode.K);
+        World.Play(player, 0.04f);
+        Assert.Equal((4, 4), (left.actualHp, enemy.actualHp));
     }
 
     [Fact]

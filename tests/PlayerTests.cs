@@ -122,6 +122,6 @@ public class PlayerTests : GameTest
     {
         World.Player(0, 0).transform.GetChild(0).gameObject.Add<PositionWeapon>();
         Engine.Step();
-        Assert.Equal(1, Printed("(0.70, 0.00, 0.00)"));
+        Assert.Equal(1, Printed("(0.00, 0.00, 0.00)"));
     }
 }

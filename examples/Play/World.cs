@@ -50,10 +50,12 @@ public static class World
         var audio = player.Add<AudioSource>();
         var move = player.Add<MovmentPlayer>(m => { m.speed = 5; m.jumpFactor = 8; });
 
-        var weapon = Make("Weapon", 0.7f, 0, player.transform, 11);
-        weapon.Box(0.6f, 0.8f, true).enabled = false;
+        var weapon = Make("Weapon", 0, 0, player.transform, 11);
+        var hitbox = weapon.Box(0.6f, 0.8f, true);
+        hitbox.offset = new Vector2(0.7f, 0);
+        hitbox.enabled = false;
         var sword = weapon.Add<Attack>(a => { a.dmg = 1; a.audio = audio; a.SwordSwing = new AudioClip("SwordSwing"); });
-        var cannon = Make("Cannon", 0.5f, 0, weapon.transform, 11);
+        var cannon = Make("Cannon", 1.2f, 0, weapon.transform, 11);
 
         var bullet = Make("Bullet", layer: 11);
         bullet.Add<Rigidbody2D>(r => r.isKinematic = true);
