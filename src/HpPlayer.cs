@@ -8,10 +8,11 @@ public class HpPlayer : MonoBehaviour
 
     public void reciveDmg(float dmg){ // Metodo de calcular el daño recibido
         animator.SetBool("Hurts", true);
-		// Death happens only on a hit taken at 0 Hp or less, not on the hit that brings Hp to
-		// zero.
+		// Death happens on the hit that brings Hp to zero or less, and on a hit taken at 0 Hp or
+		// less.
 		if(Hp > 0) {// Se pregunta si esta vivo o no
 			Hp -= dmg ; //Le resta el daño ya que esta vivo
+			if(Hp <= 0) { morir(); return; } //Muere con el golpe que lo deja sin vida
 			inmunidad(); //Le da inmunidad al actualizar la vida
             // Invoke takes method names as strings, so renaming these stops immunity and the hurt
             // flag from clearing.

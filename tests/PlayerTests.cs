@@ -5,7 +5,7 @@ using Xunit;
 public class PlayerTests : GameTest
 {
     [Fact]
-    public void HitsTakeHpAndAHitAtZeroKills()
+    public void HitsTakeHpAndTheHitThatEmptiesItKills()
     {
         var player = World.Player(0, 0);
         var hp = player.GetComponent<HpPlayer>();
@@ -21,8 +21,6 @@ public class PlayerTests : GameTest
         Engine.Run(1.5f);
         Assert.Equal(11, player.layer);
 
-        hp.reciveDmg(1);
-        Assert.False(animator.GetBool("Death"));
         hp.reciveDmg(1);
         Assert.True(animator.GetBool("Death"));
         Assert.False(player.GetComponent<AnimationController>().enabled);
