@@ -32,8 +32,9 @@ public class LevelPlayer : MonoBehaviour
 
     public void Heal(float heal){
         // Healing is negative damage, so it also sets Hurts and immunity, and at 0 Hp or less it
-        // takes the death branch.
+        // takes the death branch. Hp is capped at max_hp.
         hp.reciveDmg(-heal);
+        if(hp.Hp > hp.max_hp) hp.Hp = hp.max_hp; //No cura mas alla de la vida maxima
     }
 
     /// <summary>

@@ -46,6 +46,8 @@ public class PlayerTests : GameTest
         level.hp.Hp = 4;
         level.Heal(3);
         Assert.Equal(7, level.hp.Hp);
+        level.Heal(5);
+        Assert.Equal(10, level.hp.Hp);
     }
 
     [Fact]
