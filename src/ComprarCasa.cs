@@ -58,8 +58,9 @@ public class ComprarCasa : MonoBehaviour
 
     void Update()
     {
-        // C buys only after habilitarVenta is set, which QuestCasa does on E.
-        if(habilitarVenta && Input.GetKeyDown(KeyCode.C)){
+        // C buys only after habilitarVenta is set, which QuestCasa does on E, and only with the
+        // player at the house.
+        if(habilitarVenta && puedeComprar && Input.GetKeyDown(KeyCode.C)){
             Comprar();
         }
     }

@@ -115,6 +115,9 @@ public class WorldTests : GameTest
         Tap(KeyCode.C);
         Tap(KeyCode.E);
         Assert.True(buy.habilitarVenta && buy.interact.enabled && house.GetComponent<Collider2D>().enabled);
+        Engine.Hold(KeyCode.D);
+        Engine.Run(0.5f);
+        Engine.Release(KeyCode.D);
         Tap(KeyCode.C);
         Assert.Equal(40, coins.plata);
         Assert.Equal(0.5f, buy.casa.color.r);
