@@ -30,6 +30,8 @@ public class Resource : MonoBehaviour
     public int triggerCallHome = 0;
     public float precio_agua=6;
     public float precio_comida=10;
+    Coroutine rechargeLoop;
+    Coroutine waterLoop;
     void Start()
     {
         hp_player = GetComponent<HpPlayer>();
@@ -151,7 +153,7 @@ public class Resource : MonoBehaviour
     }
         void cicleRecharge()
         {
-            StartCoroutine(rechargeResource());
+            rechargeLoop = StartCoroutine(rechargeResource());
         }
        IEnumerator rechargeWater()
         {
@@ -168,21 +170,24 @@ public class Resource : MonoBehaviour
         }
         void cicleWater()
         {
-            StartCoroutine(rechargeWater());
+            waterLoop = StartCoroutine(rechargeWater());
         }
 
  void OnTriggerEnter2D(Collider2D other)
     { 
 
-        // The flag stops a second overlapping home collider from starting a second recharge loop.
+        // The flag stops a second overlapping home collider from starting a second recharge loop,
+        // and a loop still waiting from an earlier stay is stopped before a new one starts.
         if(other.gameObject.layer == 13&&triggerCallHome==0){
             triggerCallHome=1;
             inHome = true;
+            if(rechargeLoop != null) StopCoroutine(rechargeLoop);
             cicleRecharge();
         }
         if(other.gameObject.layer == 4 && triggerCall == 0){
             triggerCall = 1;
             inWater = true;
+            if(waterLoop != null) StopCoroutine(waterLoop);
             cicleWater();
         }
         if(other.gameObject.tag =="water"){
@@ -204,8 +209,8 @@ public class Resource : MonoBehaviour
 
         if(other.gameObject.layer == 13){
             triggerCallHome=0;
-            // Leaving home also clears the water flag, so a water loop may be started again while
-            // still in water.
+            // Leaving home also clears the water flag, so a water loop may be restarted while still
+            // in water.
             triggerCall = 0;
             inHome = false;
         }

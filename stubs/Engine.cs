@@ -124,6 +124,8 @@ namespace UnityEngine
             return c;
         }
 
+        internal static void StopCoroutine(Coroutine c) => routines.Remove(c);
+
         static bool Ready(Coroutine c) =>
             c.wait is WaitForSeconds w ? time >= c.since + w.seconds - 1e-6
             : c.wait is WaitUntil u ? u.test()

@@ -58,6 +58,7 @@ namespace UnityEngine
     {
         [NonSerialized] internal bool started, awake;
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
+        public void StopCoroutine(Coroutine routine) => Engine.StopCoroutine(routine);
         public void Invoke(string methodName, float time) => Engine.Invoke(this, methodName, time);
         public static void print(object message) => Debug.Log(message);
     }

@@ -40,8 +40,10 @@ public class WorldTests : GameTest
         Engine.Hold(KeyCode.D);
         Engine.Run(0.8f);
         Engine.Release(KeyCode.D);
+        World.Play(player, 0.3f, KeyCode.A);
+        World.Play(player, 0.3f, KeyCode.D);
         Engine.Run(2);
-        Assert.Equal((64, 2), (food.alimento, food.agua));
+        Assert.Equal((63, 2), (food.alimento, food.agua));
         Assert.Equal("2", food.textosRec[1].text);
 
         Engine.Hold(KeyCode.A);
@@ -56,6 +58,12 @@ public class WorldTests : GameTest
         Assert.Equal((100, 100), (food.alimento, food.agua));
         Engine.Run(2);
         Assert.Equal((100, 100), (food.alimento, food.agua));
+
+        food.alimento = 50;
+        World.Play(player, 0.4f, KeyCode.D);
+        World.Play(player, 0.4f, KeyCode.A);
+        Engine.Run(2);
+        Assert.Equal(52, food.alimento);
     }
 
     [Fact]
