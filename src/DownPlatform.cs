@@ -11,7 +11,7 @@ public class DownPlatform : MonoBehaviour
         
     }
 
-    void FixedUpdate()
+    void Update()
     {
         if(Input.GetKey(KeyCode.S) && Input.GetKeyDown(KeyCode.Space) && actualCollider != null){
             // Pauses the platform's TriggeredEnviroment first so disabling the collider is not
