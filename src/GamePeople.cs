@@ -8,6 +8,10 @@ public class GamePeople : MonoBehaviour
 	public Transform parent_people ;
 	private LevelPlayer lvl_player;
 
+	void Start(){
+		actual_people = initial_people; //Empieza con la cantidad inicial puesta en el inspector
+	}
+
     /// <summary>
     /// Refuses unless strictly more people remain than cant, so spending exactly the remaining
     /// count fails.
