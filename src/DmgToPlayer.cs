@@ -46,7 +46,7 @@ public class DmgToPlayer : MonoBehaviour
 
     public void reactivatePlayer()
     {
-        Debug.Log("ReactivatePlayer " + new System.Exception().StackTrace);
+        Debug.Log("ReactivatePlayer");
         player.GetComponent<Rigidbody2D>().drag = 1.0f;
         player.GetComponent<MovmentPlayer>().enabled = true;
     }
