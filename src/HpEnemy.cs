@@ -38,11 +38,9 @@ public class HpEnemy : MonoBehaviour
                 animation.SetBool("Death", true);
                 // Colliders are turned off and Patrol removed, so the body stops taking hits and
                 // stops moving.
-                Collider2D[] col;
-                col = GetComponents<Collider2D>();
-                foreach (Collider2D i in col)
+                foreach (Collider2D col in GetComponents<Collider2D>())
                 {
-                    i.enabled = false;
+                    col.enabled = false;
                 }
                 if (GetComponent<Patrol>())
                 {
@@ -68,10 +66,9 @@ public class HpEnemy : MonoBehaviour
     {
         if (GetComponent<DropEnemy>())
         {
-            DropEnemy[] drop1 = GetComponents<DropEnemy>();
-            foreach (DropEnemy i in drop1)
+            foreach (DropEnemy drop in GetComponents<DropEnemy>())
             {
-                i.dropItems();
+                drop.dropItems();
             }
         }
         Destroy(objectDestroyInDeath);
