@@ -32,7 +32,7 @@ public class PlastaShoot : MonoBehaviour
 
     private void Atk(){
       // Spawns at the cannon's x and y but at the turret's own z.
-      GameObject POWA = Instantiate(bullet, new Vector3(cannon.transform.position.x, cannon.transform.position.y, transform.position.z), bullet.transform.rotation);
+      GameObject bulletObj = Instantiate(bullet, new Vector3(cannon.transform.position.x, cannon.transform.position.y, transform.position.z), bullet.transform.rotation);
 
       if (cannon.position.x > player.position.x) {
         side = 1;
@@ -40,8 +40,8 @@ public class PlastaShoot : MonoBehaviour
       else {
         side = -1;
       }
-      POWA.GetComponent<DmgToPlayer>().player = player.gameObject;
-      POWA.GetComponent<Rigidbody2D>().AddForce(cannon.right * side * force, ForceMode2D.Impulse);
+      bulletObj.GetComponent<DmgToPlayer>().player = player.gameObject;
+      bulletObj.GetComponent<Rigidbody2D>().AddForce(cannon.right * side * force, ForceMode2D.Impulse);
 
     }
 
