@@ -41,7 +41,7 @@ public class AttackBoss : MonoBehaviour
 
     public void Tentacle()
     {
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < tentacleAttack.Length; i++)
         {
             tentacleAttack[i].SetBool("Attack", true);
         }
@@ -52,7 +52,7 @@ public class AttackBoss : MonoBehaviour
     IEnumerator StopTentacle()
     {
         yield return new WaitForSeconds(0.1f);
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < tentacleAttack.Length; i++)
         {
             tentacleAttack[i].SetBool("Attack", false);
         }
