@@ -30,7 +30,7 @@ public class MovmentBoss : MonoBehaviour
     {
         yield return new WaitForSeconds(3);
         // Above half health (actualHp * 2 > hp, e.g. 60 of 100) it alternates points 0 and 1; at
-        // half or below it picks any of 0–2.
+        // half or below it picks any of pointsPositions.
         if (bossHp.actualHp * 2 > bossHp.hp)
         {
             if (randomPoint == 1)//ESto para que cuando se va moviendo de un lado a otro
@@ -44,7 +44,7 @@ public class MovmentBoss : MonoBehaviour
         }
         else
         {
-            randomPoint = Random.Range(0, 3);
+            randomPoint = Random.Range(0, pointsPositions.Length);
         }
         // Re-armed once per cycle, so at most one attack per 3 s.
         atkAvalible = true;
